@@ -1,0 +1,4 @@
+/// <summary>
+/// None allows an item with no visual effect.
+/// </summary>
+public enum ItemEffect { Pulsing, Fade, None };

@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+
+public class collision : MonoBehaviour
+{
+    public Slider slide;
+    public GameObject failpanel;
+
+    private bool adBool;
+
+    void Start()
+    {
+        Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
+        admob.Admob.Instance().initAdmob("YOUR_ADMOB_BANNER_ID", "YOUR_ADMOB_INTERSTITIAL_ID");
+        admob.Admob.Instance().loadInterstitial();
+        StartApp.StartAppWrapper.init();
+        StartApp.StartAppWrapper.loadAd();
+        HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
+        HZInterstitialAd.fetch("default");
+
+        adBool = true;
+
+        // A full bar is 1; each collision takes 0.2, so five hits empty it.
+        slide.value = 1;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        // Exact comparison with zero; the Slider clamps to its minimum, so this relies on that
+        // minimum being 0.
+        if (slide.value == 0)
+        {
+
+            admob.Admob.Instance().removeNativeBanner("gameplay");
+
+
+
+            // Pausing time stops physics and timed calls while the fail panel shows.
+            Time.timeScale = 0;
+
+            failpanel.SetActive(true);
+
+            if (adBool)
+            {
+                admob.Admob.Instance().showBannerRelative(new admob.AdSize(468, 60), admob.AdPosition.TOP_CENTER, 0, "playmode1");
+                if (adBool)
+                {
+                    StartApp.StartAppWrapper.showAd();
+                    StartApp.StartAppWrapper.loadAd();
+                    // Clearing the flag keeps the StartApp ad from showing again on every later
+                    // frame while the bar stays empty.
+                    adBool = false;
+                }
+            }
+        }
+    }
+
+    void OnCollisionEnter(Collision col)
+    {
+        // Any collision counts, whatever the other object is.
+        slide.value = slide.value - 0.2f;
+    }
+
+}

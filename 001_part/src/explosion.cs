@@ -1,0 +1,95 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+/// <summary>
+/// A bomb trigger that reveals the blast, red screen and sound, then fails the level a second
+/// later.
+/// </summary>
+public class explosion : MonoBehaviour
+{
+    public GameObject bomb;
+    public GameObject redscreen;
+    public GameObject failpanel;
+    public GameObject bombvoice;
+
+    private bool adBool;
+
+
+    // Use this for initialization
+    void Start()
+    {
+        Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
+        admob.Admob.Instance().initAdmob("YOUR_ADMOB_BANNER_ID", "YOUR_ADMOB_INTERSTITIAL_ID");
+        admob.Admob.Instance().loadInterstitial();
+        StartApp.StartAppWrapper.init();
+        StartApp.StartAppWrapper.loadAd();
+        HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
+        HZInterstitialAd.fetch("default");
+
+
+        adBool = true;
+
+
+        // These stay hidden until the player enters the trigger.
+        bomb.SetActive(false);
+        redscreen.SetActive(false);
+        bombvoice.SetActive(false);
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void OnTriggerEnter(Collider col)
+    {
+        if (col.tag == "Player")
+        {
+            bombvoice.SetActive(true);
+            bomb.SetActive(true);
+            redscreen.SetActive(true);
+            // Invoke runs on scaled time, so the one second delay passes before duzz pauses the
+            // game.
+            Invoke("duzz", 1);
+        }
+
+    }
+
+    public void duzz()
+    {
+        admob.Admob.Instance().removeNativeBanner("gameplay");
+        admob.Admob.Instance().showBannerRelative(new admob.AdSize(468, 60), admob.AdPosition.TOP_CENTER, 0, "playmode1");
+        // Heyzap is tried first, then Unity Ads; StartApp is used only when Unity Ads is not
+        // ready.
+        if (adBool)
+        {
+            if (HZInterstitialAd.isAvailable("default"))
+            {
+                HZInterstitialAd.show("default");
+                HZInterstitialAd.fetch("default");
+                adBool = false;
+            }
+            // This is checked even if Heyzap already showed, so both can show in one failure.
+            if (Advertisement.IsReady())
+            {
+                Advertisement.Show();
+                adBool = false;
+            }
+
+
+            else if (adBool)
+            {
+                StartApp.StartAppWrapper.showAd();
+                StartApp.StartAppWrapper.loadAd();
+                adBool = false;
+            }
+        }
+
+        // Pausing after the ads keeps the fail panel frozen on screen.
+        Time.timeScale = 0;
+        failpanel.SetActive(true);
+    }
+
+}
