@@ -21,7 +21,7 @@ public class collision : MonoBehaviour
 
         adBool = true;
 
-        // A full bar is 1; each collision takes 0.2, so five hits empty it.
+        // A full bar is 1; each collision takes 0.2, so five hits empty it (to within float rounding).
         slide.value = 1;
     }
 
@@ -29,9 +29,9 @@ public class collision : MonoBehaviour
     void Update()
     {
 
-        // Exact comparison with zero; the Slider clamps to its minimum, so this relies on that
-        // minimum being 0.
-        if (slide.value == 0)
+        // Less than half a hit left counts as empty: five float subtractions of 0.2 leave about
+        // 3e-8, not 0.
+        if (slide.value < 0.1f)
         {
 
             admob.Admob.Instance().removeNativeBanner("gameplay");
