@@ -15,7 +15,11 @@ public static class AdRecord
 
     internal static void Show(string ad)
     {
-        if (!Ready.Remove(ad)) return;
+        if (Ready.Remove(ad)) Record(ad);
+    }
+
+    internal static void Record(string ad)
+    {
         Shown.Add(ad);
         Debug.Log("Ad shown: " + ad);
     }
@@ -49,8 +53,7 @@ namespace admob
         public void showBannerRelative(AdSize size, AdPosition position, int marginY, string instanceName)
         {
             AdRecord.Banners.Add(instanceName);
-            AdRecord.Load("AdMob banner " + instanceName);
-            AdRecord.Show("AdMob banner " + instanceName);
+            AdRecord.Record("AdMob banner " + instanceName);
         }
     }
 }
