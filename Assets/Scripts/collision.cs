@@ -7,7 +7,7 @@ public class collision : MonoBehaviour
     public Slider slide;
     public GameObject failpanel;
 
-    private bool adBool;
+    private bool canShowAd;
 
     void Start()
     {
@@ -19,7 +19,7 @@ public class collision : MonoBehaviour
         HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
         HZInterstitialAd.fetch("default");
 
-        adBool = true;
+        canShowAd = true;
 
         // A full bar is 1; each collision takes 0.2, so five hits empty it (to within float rounding).
         slide.value = 1;
@@ -43,16 +43,16 @@ public class collision : MonoBehaviour
 
             failpanel.SetActive(true);
 
-            if (adBool)
+            if (canShowAd)
             {
                 admob.Admob.Instance().showBannerRelative(new admob.AdSize(468, 60), admob.AdPosition.TOP_CENTER, 0, "playmode1");
-                if (adBool)
+                if (canShowAd)
                 {
                     StartApp.StartAppWrapper.showAd();
                     StartApp.StartAppWrapper.loadAd();
                     // Clearing the flag keeps the StartApp ad from showing again on every later
                     // frame while the bar stays empty.
-                    adBool = false;
+                    canShowAd = false;
                 }
             }
         }

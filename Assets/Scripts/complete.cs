@@ -11,7 +11,7 @@ public class complete : MonoBehaviour
     bool Levelcomplete;
     public GameObject completelevel;
 
-    private bool adBool;
+    private bool canShowAd;
 
     void Start()
     {
@@ -23,7 +23,7 @@ public class complete : MonoBehaviour
         HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
         HZInterstitialAd.fetch("default");
 
-        adBool = true;
+        canShowAd = true;
     }
 
     void Update()
@@ -84,15 +84,15 @@ public class complete : MonoBehaviour
             completelevel.SetActive(true);
             Levelcomplete = true;
 
-            if (adBool)
+            if (canShowAd)
             {
 
-                if (adBool)
+                if (canShowAd)
                 {
                     StartApp.StartAppWrapper.showAd();
                     StartApp.StartAppWrapper.loadAd();
                     // The flag limits the StartApp ad to one showing per finish.
-                    adBool = false;
+                    canShowAd = false;
                 }
             }
         }

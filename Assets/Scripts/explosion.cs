@@ -12,7 +12,7 @@ public class explosion : MonoBehaviour
     public GameObject failpanel;
     public GameObject bombvoice;
 
-    private bool adBool;
+    private bool canShowAd;
 
 
     // Use this for initialization
@@ -27,7 +27,7 @@ public class explosion : MonoBehaviour
         HZInterstitialAd.fetch("default");
 
 
-        adBool = true;
+        canShowAd = true;
 
 
         // These stay hidden until the player enters the trigger.
@@ -63,27 +63,27 @@ public class explosion : MonoBehaviour
         admob.Admob.Instance().showBannerRelative(new admob.AdSize(468, 60), admob.AdPosition.TOP_CENTER, 0, "playmode1");
         // Heyzap is tried first, then Unity Ads; StartApp is used only when Unity Ads is not
         // ready.
-        if (adBool)
+        if (canShowAd)
         {
             if (HZInterstitialAd.isAvailable("default"))
             {
                 HZInterstitialAd.show("default");
                 HZInterstitialAd.fetch("default");
-                adBool = false;
+                canShowAd = false;
             }
             // This is checked even if Heyzap already showed, so both can show in one failure.
             if (Advertisement.IsReady())
             {
                 Advertisement.Show();
-                adBool = false;
+                canShowAd = false;
             }
 
 
-            else if (adBool)
+            else if (canShowAd)
             {
                 StartApp.StartAppWrapper.showAd();
                 StartApp.StartAppWrapper.loadAd();
-                adBool = false;
+                canShowAd = false;
             }
         }
 
