@@ -50,14 +50,14 @@ public class explosion : MonoBehaviour
             bombvoice.SetActive(true);
             bomb.SetActive(true);
             redscreen.SetActive(true);
-            // Invoke runs on scaled time, so the one second delay passes before duzz pauses the
+            // Invoke runs on scaled time, so the one second delay passes before FailLevel pauses the
             // game.
-            Invoke("duzz", 1);
+            Invoke("FailLevel", 1);
         }
 
     }
 
-    public void duzz()
+    public void FailLevel()
     {
         admob.Admob.Instance().removeNativeBanner("gameplay");
         admob.Admob.Instance().showBannerRelative(new admob.AdSize(468, 60), admob.AdPosition.TOP_CENTER, 0, "playmode1");

@@ -34,7 +34,7 @@ public class soldierpickup : MonoBehaviour {
 		{
             print("yahoo");
             // Scheduled on every Player entry, unlike the freeze guarded by once.
-            Invoke("magic", 6);
+            Invoke("HideSoldier", 6);
 			soldier.SetActive (true);
             if (!once)
 			{
@@ -58,7 +58,7 @@ public class soldierpickup : MonoBehaviour {
 		player1.GetComponent<Rigidbody>().isKinematic = false;
 	}
 
-    public void magic()
+    public void HideSoldier()
     {
         soldierpickup1.SetActive(false);
         soldier.SetActive(false);
