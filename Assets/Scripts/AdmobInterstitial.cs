@@ -5,15 +5,15 @@ public class AdmobInterstitial : MonoBehaviour
 {
     static AdmobInterstitial s_Controller;
     public static string InterUnit_Id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
-    static AndroidJavaObject jo;
+    static AndroidJavaObject plugin;
     public bool bol_ = true;
     static int iTime;
     public void Awake()
     {
         s_Controller = this;
-        jo = new AndroidJavaObject("com.example.googleplayplugin.playads");
+        plugin = new AndroidJavaObject("com.example.googleplayplugin.playads");
         // Loading starts here so Update can poll readiness.
-        jo.Call("playintads", InterUnit_Id);
+        plugin.Call("playintads", InterUnit_Id);
 
     }
 
@@ -21,9 +21,9 @@ public class AdmobInterstitial : MonoBehaviour
     {
         // Polled every frame; clearing bol_ after the first display stops this component from
         // showing it again.
-        if (jo.Call<bool>("isInterstitialLoaded") && bol_)
+        if (plugin.Call<bool>("isInterstitialLoaded") && bol_)
         {
-            jo.Call("displayInterstitial");
+            plugin.Call("displayInterstitial");
 
             bol_ = false;
         }
