@@ -73,9 +73,9 @@ public class complete : MonoBehaviour
     /// <summary>
     /// Only an object tagged Player finishes the level; time is paused before the panel is shown.
     /// </summary>
-    void OnTriggerEnter(Collider complete)
+    void OnTriggerEnter(Collider col)
     {
-        if (complete.tag == "Player")
+        if (col.tag == "Player")
         {
             admob.Admob.Instance().removeNativeBanner("gameplay");
             admob.Admob.Instance().showBannerRelative(new admob.AdSize(468, 60), admob.AdPosition.TOP_CENTER, 0, "playmode1");
